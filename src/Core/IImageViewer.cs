@@ -1,0 +1,9 @@
+using System;
+
+namespace SolmeTix.ImageViewer.Core
+{
+    public interface IImageViewer
+    {
+        void OpenViewer(ISourceProvider provider, Action? saveImage = null);
+    }
+}
