@@ -34,9 +34,9 @@ namespace SolmeTix.ImageViewer.Android
         {
             byte[] imageData = _sourceProvider.GetImageData(position);
 
-            // The bytes are decoded in full on the calling thread; if decoding fails, the drawable
-            // is built with a null bitmap.
-            var img = new BitmapDrawable(_parent.Resources, BitmapFactory.DecodeByteArray(imageData, 0, imageData.Length));
+            // The bytes are decoded in full on the calling thread; if there are none or decoding
+            // fails, the drawable is built with a null bitmap.
+            var img = new BitmapDrawable(_parent.Resources, imageData == null ? null : BitmapFactory.DecodeByteArray(imageData, 0, imageData.Length));
             return new ImageFragment(Resource.Layout.ImageItemFragment, img);
         }
     }
@@ -44,6 +44,8 @@ namespace SolmeTix.ImageViewer.Android
     public class ImageFragment : Fragment
     {
         readonly Drawable _drawable;
+
+        public ImageFragment() : base(Resource.Layout.ImageItemFragment) { }
 
         /// <summary>
         /// The drawable is held only in this instance, so a fragment the system recreates through

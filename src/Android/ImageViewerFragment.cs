@@ -13,6 +13,9 @@ namespace SolmeTix.ImageViewer.Android
         readonly ISourceProvider _sourceProvider;
         readonly Action? _saveImage;
 
+        // The system restores the fragment without the provider, so it shows no view.
+        public ImageViewerFragment() { }
+
         public ImageViewerFragment(ISourceProvider sourceProvider, Action? saveImage) : base(Resource.Layout.ImageViewerFragment)
         {
             _sourceProvider = sourceProvider;

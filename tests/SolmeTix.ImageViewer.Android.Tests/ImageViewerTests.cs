@@ -85,7 +85,7 @@ namespace SolmeTix.ImageViewer.Android.Tests
         }
 
         [Fact]
-        public void PagesToPictureAddedAfterOpeningAndShowsNoBitmapForBadBytes()
+        public void PagesToPictureAddedAfterOpeningAndShowsNoBitmapForBadOrMissingBytes()
         {
             var provider = new Provider();
             Viewer().OpenViewer(provider);
@@ -95,6 +95,10 @@ namespace SolmeTix.ImageViewer.Android.Tests
             pager.CurrentItem = 2;
 
             Assert.Equal(2, pager.CurrentItem);
+            Assert.Null(Shown(pager));
+
+            provider.Images.Add(null);
+            pager.CurrentItem = 3;
             Assert.Null(Shown(pager));
         }
     }
